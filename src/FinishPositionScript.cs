@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class FinishPositionScript : MonoBehaviour {
+	void Start() {
+		// The goal marker sits 2.5 units below this trigger's position.
+		GameManager.instance.goalPosition = this.transform.position + new Vector3(0, -2.5f, 0);
+	}
+
+	void OnTriggerEnter(Collider collider) {
+		if (LayerMask.LayerToName(collider.gameObject.layer) == "Player") {
+			GameManager.instance.enterPositionEvent("finish");
+		}
+	}
+}
