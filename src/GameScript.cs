@@ -77,6 +77,14 @@ public class GameScript : MonoBehaviour {
 		if (GameManager.instance.isGameFinished) {
 		}
 
+		// timerTime is the time left of the level's limit; a limit of 0 means none.
+		if (!GameManager.instance.isGameFinished && GameManager.instance.getCurrentLevel().gameTimeLimit > 0) {
+			GameManager.instance.timerTime -= Time.deltaTime;
+			if (GameManager.instance.timerTime <= 0) {
+				GameManager.instance.timerFinished();
+			}
+		}
+
 		// The flag is cleared right away so one crash triggers a single death; time stops 5
 		// seconds later.
 		if (Registry.getInt("FullyDamaged") == 1 && !GameManager.instance.isGameFinished) {

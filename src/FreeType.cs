@@ -1,0 +1,25 @@
+/// <summary>
+/// The open world: a ride with no goal, no win and no time limit.
+/// </summary>
+public class FreeType : AbstractType {
+
+	public override void gameStart() {
+
+	}
+
+	public override void checkWin() {
+
+	}
+
+	public override void timerFinished() {
+
+	}
+
+	public override void enterPositionEvent (string info) {
+
+	}
+
+	public override int calculateLevelStars () {
+		return 0;
+	}
+}
