@@ -54,7 +54,7 @@ public class RideTests {
 	}
 
 	[Fact]
-	public void reverseWinsOverForwardAndOppositeStearingCancels() {
+	public void reverseWinsOverForwardAndOppositeSteeringCancels() {
 		Engine.held.UnionWith(new[] { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow });
 		GameScript.VehicleInput input = GameScript.getVehicleInput();
 		Engine.held.Clear();
