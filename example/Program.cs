@@ -42,11 +42,10 @@ while ((line = Console.ReadLine()) != null) {
 				frames = (int)(float.Parse(argument, CultureInfo.InvariantCulture) * 40);
 				break;
 			case "enter":
-				GameObject.Find(argument).SendMessage("OnTriggerEnter", round.cameraController.target.GetComponent<Collider>());
+				Scenes.enter(round, argument);
 				break;
 			case "crash":
-				round.cameraController.target.GetComponent<BikeControl>().crash = true;
-				Registry.setInt("FullyDamaged", 1);
+				Scenes.crash(round);
 				break;
 			case "showroom":
 				room = Scenes.loadShowroom();

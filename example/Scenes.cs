@@ -55,6 +55,21 @@ public static class Scenes {
 		return room.AddComponent<ShowRoom>();
 	}
 
+	/// <summary>
+	/// The bike enters a trigger, as physics would report the contact.
+	/// </summary>
+	public static void enter(GameScript round, string trigger) {
+		GameObject.Find(trigger).SendMessage("OnTriggerEnter", round.cameraController.target.GetComponent<Collider>());
+	}
+
+	/// <summary>
+	/// The bike crashes, as physics and its damage would report it.
+	/// </summary>
+	public static void crash(GameScript round) {
+		round.cameraController.target.GetComponent<BikeControl>().crash = true;
+		Registry.setInt("FullyDamaged", 1);
+	}
+
 	// The placeholders that Resources.Load finds: each vehicle, and blank weather.
 	private static void registerPrefabs() {
 		for (int i = 0; Vehicles.instance.getByIndex(i) != null; i++) {

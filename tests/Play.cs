@@ -23,13 +23,8 @@ static class Play {
 		}
 	}
 
-	public static void enter(GameScript round, string trigger) {
-		GameObject.Find(trigger).SendMessage("OnTriggerEnter", round.cameraController.target.GetComponent<Collider>());
-	}
-
 	public static void crash(GameScript round) {
-		round.cameraController.target.GetComponent<BikeControl>().crash = true;
-		Registry.setInt("FullyDamaged", 1);
+		Scenes.crash(round);
 		frames(1);
 	}
 

@@ -42,7 +42,7 @@ public class RoundTests {
 	public void racingFinishWinsWithStarsByElapsedTime() {
 		GameScript round = Play.round(0);
 		Play.frames(40);
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Finish");
 		Assert.True(GameManager.instance.isWin);
 		Assert.Equal(3, PlayerModel.instance.getLevelStars("Suzuki Katana", 0));
 
@@ -57,11 +57,11 @@ public class RoundTests {
 	public void checkpointsCountEachEventAndWinAtTheNeededCount() {
 		GameScript round = Play.round(1);
 		Assert.Equal("0/3", GameManager.instance.checkPointInfo);
-		Play.enter(round, "Checkpoint1");
-		Play.enter(round, "Checkpoint1");
+		Scenes.enter(round, "Checkpoint1");
+		Scenes.enter(round, "Checkpoint1");
 		Assert.Equal("2/3", GameManager.instance.checkPointInfo);
 		Assert.False(GameManager.instance.isGameFinished);
-		Play.enter(round, "Checkpoint2");
+		Scenes.enter(round, "Checkpoint2");
 		Assert.True(GameManager.instance.isWin);
 	}
 
@@ -83,18 +83,18 @@ public class RoundTests {
 	public void offroadFinishWinsOnlyOnceEveryRegisteredCheckpointIsPassed() {
 		GameScript round = Play.round(2);
 		Assert.Equal("0/3", GameManager.instance.checkPointInfo);
-		Play.enter(round, "Checkpoint1");
-		Play.enter(round, "Checkpoint2");
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Checkpoint1");
+		Scenes.enter(round, "Checkpoint2");
+		Scenes.enter(round, "Finish");
 		Assert.False(GameManager.instance.isGameFinished);
-		Play.enter(round, "Checkpoint3");
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Checkpoint3");
+		Scenes.enter(round, "Finish");
 		Assert.True(GameManager.instance.isWin);
 	}
 
 	[Fact]
 	public void jumpFinishWinsWithThreeStars() {
-		Play.enter(Play.round(3), "Finish");
+		Scenes.enter(Play.round(3), "Finish");
 		Assert.True(GameManager.instance.isWin);
 		Assert.Equal(3, PlayerModel.instance.getTotalStars());
 	}
@@ -102,8 +102,8 @@ public class RoundTests {
 	[Fact]
 	public void openWorldHasNoGoalAndNoTimeLimit() {
 		GameScript round = Play.round(6);
-		Play.enter(round, "Checkpoint1");
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Checkpoint1");
+		Scenes.enter(round, "Finish");
 		Play.frames(80);
 		Assert.False(GameManager.instance.isGameFinished);
 		Assert.Equal(string.Empty, GameManager.instance.checkPointInfo);
@@ -141,19 +141,19 @@ public class RoundTests {
 		PlayerModel.instance.setLevelStars("Suzuki Katana", 3, 1);
 		PlayerModel.instance.setTotalStars(10);
 		GameScript round = Play.round(3);
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Finish");
 		Assert.Equal(12, PlayerModel.instance.getTotalStars());
 		Assert.Equal(3, PlayerModel.instance.getLevelStars("Suzuki Katana", 3));
 		Assert.Equal("New Achievement: Ducati Monster\n", GameManager.instance.gameInfo);
 
 		// A second finish, and a crash after the finish, change nothing.
-		Play.enter(round, "Finish");
+		Scenes.enter(round, "Finish");
 		Play.crash(round);
 		Assert.Equal(12, PlayerModel.instance.getTotalStars());
 		Assert.Equal(string.Empty, GameManager.instance.failureReason);
 
 		// Playing it again at 3 stars is no improvement.
-		Play.enter(Play.round(3), "Finish");
+		Scenes.enter(Play.round(3), "Finish");
 		Assert.Equal(12, PlayerModel.instance.getTotalStars());
 		Assert.Equal(string.Empty, GameManager.instance.gameInfo);
 	}
@@ -161,9 +161,9 @@ public class RoundTests {
 	[Fact]
 	public void starAchievementsAreReportedOnceEach() {
 		PlayerModel.instance.setTotalStars(133);
-		Play.enter(Play.round(3), "Finish");
+		Scenes.enter(Play.round(3), "Finish");
 		Assert.Equal("New Achievement: Professional \nNew Achievement: Champion \nNew Achievement: Absolute Champion \n", GameManager.instance.gameInfo);
-		Play.enter(Play.round(3, "Ducati Monster"), "Finish");
+		Scenes.enter(Play.round(3, "Ducati Monster"), "Finish");
 		Assert.Equal(139, PlayerModel.instance.getTotalStars());
 		Assert.Equal(string.Empty, GameManager.instance.gameInfo);
 	}
