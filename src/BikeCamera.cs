@@ -65,7 +65,7 @@ public class BikeCamera : MonoBehaviour
         {
             // The target field of view is speed minus 60, held to 60..80. At speed 130 it is 70,
             // and each frame moves a tenth of the way there.
-            thisCamera.fieldOfView = Mathf.Lerp(thisCamera.fieldOfView, Mathf.Clamp(Registry.vehicleSpeed - 120 + (60), 60, 80), .1f);
+            thisCamera.fieldOfView = Mathf.Lerp(thisCamera.fieldOfView, Mathf.Clamp(Registry.vehicleSpeed - 60, 60, 80), .1f);
 
             if (thisCamera.fieldOfView > 75)
             {
@@ -86,11 +86,11 @@ public class BikeCamera : MonoBehaviour
 
                 // Maps pitch from 0..360 to -180..180, so a slight nose-down reads as a small
                 // negative number, not near 360.
-                float eulerYAngle = target.eulerAngles.x > 180 ? target.eulerAngles.x - 360 : target.eulerAngles.x;
+                float pitchAngle = target.eulerAngles.x > 180 ? target.eulerAngles.x - 360 : target.eulerAngles.x;
 
-                if (Mathf.Abs(eulerYAngle) > 10)
+                if (Mathf.Abs(pitchAngle) > 10)
                 {
-                    downhill = Mathf.Sign(eulerYAngle) * (Mathf.Clamp(Mathf.Abs(eulerYAngle), 0, 40) / 40) * 0;
+                    downhill = Mathf.Sign(pitchAngle) * (Mathf.Clamp(Mathf.Abs(pitchAngle), 0, 40) / 40) * 0;
                 }
 
                 adjustedHeight = Mathf.Lerp(adjustedHeight, height + downhill, 0.05f);
@@ -124,8 +124,7 @@ public class BikeCamera : MonoBehaviour
 
             // After a crash or a win the camera stays where it is and only turns to face the
             // rider.
-            Vector3 l = BikerMan.position - thisTransform.position;
-            thisTransform.rotation = Quaternion.LookRotation(l);
+            thisTransform.rotation = Quaternion.LookRotation(BikerMan.position - thisTransform.position);
 
         }
 
