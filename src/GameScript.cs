@@ -17,8 +17,8 @@ public class GameScript : MonoBehaviour {
 		
 		// The prefab is loaded by the selected vehicle's name, so the name must match a file under
 		// Resources/Vehicles.
-		GameObject trans = (GameObject)(Instantiate(Resources.Load("Vehicles/" + Registry.getSelectedVehicle())));
-		vehicleTransform = trans.transform;
+		GameObject vehicleObject = (GameObject)(Instantiate(Resources.Load("Vehicles/" + Registry.getSelectedVehicle())));
+		vehicleTransform = vehicleObject.transform;
 		Transform startPosition = GameObject.FindGameObjectWithTag("StartPosition").transform;
 		// Raised 0.2 units so the wheels do not start inside the ground.
 		vehicleTransform.position = startPosition.position + Vector3.up * 0.2f;
@@ -35,23 +35,23 @@ public class GameScript : MonoBehaviour {
 		cameraController.transform.position = vehicleTransform.position;
 
 		// Activate the current car and camera.
-		trans.SetActive (true);
+		vehicleObject.SetActive (true);
 		cameraController.gameObject.SetActive(true);
 
 		if(GameManager.instance.getCurrentLevel().scene == "winter") {
 			GameObject snowPrefab = (GameObject)(Instantiate(Resources.Load("Weather/Snow")));
-			snowPrefab.transform.parent = trans.transform;
+			snowPrefab.transform.parent = vehicleObject.transform;
 			// Copying world values into local ones keeps the prefab's offset relative to the bike.
 			snowPrefab.transform.localPosition = snowPrefab.transform.position;
 			snowPrefab.transform.localRotation = snowPrefab.transform.rotation;
 
 			snowPrefab = (GameObject)(Instantiate(Resources.Load("Weather/SnowWind")));
-			snowPrefab.transform.parent = trans.transform;
+			snowPrefab.transform.parent = vehicleObject.transform;
 			snowPrefab.transform.localPosition = snowPrefab.transform.position;
 			snowPrefab.transform.localRotation = snowPrefab.transform.rotation;
 		} else if (GameManager.instance.getCurrentLevel().scene == "mountains") {
 			GameObject rainPrefab = (GameObject)(Instantiate(Resources.Load("Weather/Rain")));
-			rainPrefab.transform.parent = trans.transform;
+			rainPrefab.transform.parent = vehicleObject.transform;
 			rainPrefab.transform.localPosition = rainPrefab.transform.position;
 			rainPrefab.transform.localRotation = rainPrefab.transform.rotation;
 		}
@@ -127,12 +127,10 @@ public class GameScript : MonoBehaviour {
 	public static VehicleInput getVehicleInput() {
 		float inputSteering = Mathf.Clamp (InputManager.roll, -1, 1);
 		float inputHandbrake = Mathf.Clamp01 (InputManager.handBrake);
-		float inputGas = Mathf.Clamp01(InputManager.shift);
+		float inputShift = Mathf.Clamp01(InputManager.shift);
 
-		float inputAcceleration = 0f;
-		float inputReverse = 0f;
-		inputAcceleration = Mathf.Clamp01 (InputManager.forward);
-		inputReverse = Mathf.Clamp01 (InputManager.reverse);
+		float inputAcceleration = Mathf.Clamp01 (InputManager.forward);
+		float inputReverse = Mathf.Clamp01 (InputManager.reverse);
 
 		float inputCombinedAccel = 0f;
 		float deadZone = 0.1f;
@@ -148,7 +146,7 @@ public class GameScript : MonoBehaviour {
 		input.steerInput = inputSteering;
 		input.accelInput = inputCombinedAccel;
 		input.brakeInput = inputHandbrake;
-		input.shiftInput = inputGas;
+		input.shiftInput = inputShift;
 
 		return input;
 	}
