@@ -31,7 +31,7 @@ public class ShowRoom : MonoBehaviour
         _index += 1;
 
         // Wraps past either end. With 3 children, index 3 becomes 0.
-        _index = GetCount(_index, 0, transform.childCount - 1);
+        _index = WrapIndex(_index, 0, transform.childCount - 1);
         transform.GetChild(_index).gameObject.SetActive(true);
     }
 
@@ -44,7 +44,7 @@ public class ShowRoom : MonoBehaviour
         _index -= 1;
 
         // With 3 children, index -1 becomes 2.
-        _index = GetCount(_index, 0, transform.childCount - 1);
+        _index = WrapIndex(_index, 0, transform.childCount - 1);
         transform.GetChild(_index).gameObject.SetActive(true);
     }
 
@@ -54,9 +54,9 @@ public class ShowRoom : MonoBehaviour
     /// <param name="currentValue">現在値</param>
     /// <param name="min">最小値</param>
     /// <param name="max">最大値</param>
-    private static int GetCount(int currentValue, int min, int max)
+    private static int WrapIndex(int currentValue, int min, int max)
     {
-        // GetCount expects min <= max, so the transform needs at least one child.
+        // WrapIndex expects min <= max, so the transform needs at least one child.
         var length = max - min + 1;
 
         if (currentValue < min)
